@@ -1,0 +1,27 @@
+namespace ConsoleApplication1.My
+{
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+    internal class MyApplication : global::Microsoft.VisualBasic.ApplicationServices.ConsoleApplicationBase
+    {
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        public MyApplication()
+        {
+        }
+    }
+}
+namespace ConsoleApplication1.My
+{
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+    internal class MyComputer : global::Microsoft.VisualBasic.Devices.Computer
+    {
+        [global::System.Diagnostics.DebuggerHidden()]
+        [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+        public MyComputer()
+        {
+        }
+    }
+}
