@@ -73,7 +73,8 @@ namespace ConsoleApplication1
                     {
                         if (Strings.InStr(Conversions.ToString(line), removeKey, CompareMethod.Binary) == 0
                             && Strings.InStr(Conversions.ToString(upperLine), removeKey, CompareMethod.Binary) == 0
-                            && !string.IsNullOrEmpty(removeKey))
+                            && !string.IsNullOrEmpty(removeKey)
+                            && Operators.CompareString(Conversions.ToString(line), entry, false) != 0)
                         {
                             newContents = Operators.ConcatenateObject(Operators.ConcatenateObject(newContents, line), "\r\n");
                         }

@@ -39,6 +39,10 @@ namespace ConsoleApplication1.Tests
 
             Assert.Equal("127.0.0.1\tlocalhost\r\n::1 localhost\r\n" + Campus, File.ReadAllText(HostsPath));
             Assert.Equal(original, File.ReadAllText(HostsPath + "_backup"));
+
+            Module1.Main();
+
+            Assert.Equal("127.0.0.1\tlocalhost\r\n::1 localhost\r\n" + Campus, File.ReadAllText(HostsPath));
         }
 
         [Fact]
